@@ -5,8 +5,6 @@ using static Game;
 
 public class GameTests
 {
-    float climb => bird.BRB.velocity.y;
-
     public GameTests()
     {
         Application.isPlaying = true;
@@ -26,9 +24,9 @@ public class GameTests
         Run("play");
         Assert.True(!logic.start.activeSelf && logic.score.activeSelf && logic.Play.activeSelf && logic.starting.isPlaying && logic.val == 1);
         Run("space");
-        Assert.Equal(5, climb);
+        Assert.Equal(5, bird.BRB.velocity.y);
         Run("1");
-        Assert.True(climb < 5);
+        Assert.True(bird.BRB.velocity.y < 5);
     }
 
     [Fact]
@@ -79,7 +77,7 @@ public class GameTests
         bird.transform.position = new Vector3(x, y, 0);
         Run("1");
         Run("space");
-        Assert.True(logic.GOS.activeSelf && logic.dead.isPlaying && climb < 0);
+        Assert.True(logic.GOS.activeSelf && logic.dead.isPlaying && bird.BRB.velocity.y < 0);
     }
 
     [Fact]
