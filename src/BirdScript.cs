@@ -58,7 +58,7 @@ public class BirdScript : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.CompareTag("Pipe"))
+        if (!isGameOver && other.CompareTag("Pipe"))
         {
             Debug.Log("Bird collided with a pipe!");
             // Setting the flag here stops Update from reporting a second game over.

@@ -6,7 +6,7 @@ using static System.Reflection.BindingFlags;
 
 namespace UnityEngine;
 
-public struct Vector2 { public float x, y; public Vector2(float x, float y) => (this.x, this.y) = (x, y); }
+public record struct Vector2(float x, float y);
 
 public struct Vector3
 {
