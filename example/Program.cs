@@ -1,4 +1,4 @@
-// The start: does Unity's part: builds the game's scene, then plays it from typed lines.
+// The start does Unity's part: it builds the game's scene, then plays it from typed lines.
 using System;
 using System.Linq;
 using UnityEngine;
